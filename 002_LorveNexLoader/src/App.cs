@@ -8,6 +8,7 @@ using IntelliCAD.ApplicationServices;
 using IntelliCAD.ApplicationServices.Core;
 using IntelliCAD.EditorInput;
 using Teigha.Runtime;
+using Core = IntelliCAD.ApplicationServices.Core;
 
 namespace LorveNex.Loader
 {

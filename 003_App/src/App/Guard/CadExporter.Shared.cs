@@ -184,7 +184,7 @@ namespace App.Guard
         // ИЗВЛЕЧЕНИЕ ГЕОМЕТРИИ
         // ==========================================================
 
-        internal static string ExportSelection(out string message)
+        internal static byte[] ExportSelection(out string message)
         {
             message = null;
             Document doc = Doc;
@@ -336,7 +336,7 @@ namespace App.Guard
             message = closedContours > 0
                 ? StringTable.LookupString48() + curves + StringTable.LookupString50() + closedContours + StringTable.LookupString51() + texts + StringTable.LookupString52()
                 : StringTable.LookupString48() + curves + StringTable.LookupString49();
-            return script.ToString();
+            return Encoding.UTF8.GetBytes(script.ToString());
         }
 
         // ==========================================================

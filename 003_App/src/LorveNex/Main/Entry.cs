@@ -64,7 +64,7 @@ public static class Entry
         Ui_(() =>
         {
             global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.GetString621() + VerLabel + Localization.StringTable.GetString642()
-                + (global::App.Guard.LicenseManager.currentLicense.A ? Localization.StringTable.LookupString54() : Localization.StringTable.GetString643()));
+                + (global::App.Guard.LicenseManager.currentLicense.IsActive ? Localization.StringTable.LookupString54() : Localization.StringTable.GetString643()));
         });
 
         try { global::App.Guard.LicenseManager.SendLog(Localization.StringTable.LookupString258(), PlatLabel); } catch { }
@@ -141,8 +141,8 @@ public static class Entry
     // ---- license gate -------------------------------------------------------
     private static bool NeedLic()
     {
-        if (global::App.Guard.LicenseManager.currentLicense.A) return false;
-        global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.LookupString268() + global::App.Guard.LicenseManager.currentLicense.C + Localization.StringTable.LookupString269());
+        if (global::App.Guard.LicenseManager.currentLicense.IsActive) return false;
+        global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.LookupString268() + global::App.Guard.LicenseManager.currentLicense.StatusMessage + Localization.StringTable.LookupString269());
         // This dispatches the sign-in command, so an unlicensed call opens the login dialog before
         // returning true.
         Cmd(Localization.StringTable.LookupString270());
@@ -392,7 +392,7 @@ public static class Entry
         {
             // This branch returns silently when unlicensed, with no sign-in prompt, unlike the
             // NeedLic branches.
-            if (!global::App.Guard.LicenseManager.currentLicense.A) return;
+            if (!global::App.Guard.LicenseManager.currentLicense.IsActive) return;
             var rpp = global::App.Guard.CadExporter.ExportSelection(out var rpn);
             if (rpp != null)
             {
