@@ -1,0 +1,101 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs WinForms work on an STA thread, answers modal dialogs, captures the command line.</summary>
+static class Ui
+{
+    public static void Run(Action action)
+    {
+        Exception error = null;
+        var thread = new Thread(() => { try { action(); } catch (Exception e) { error = e; } });
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        Assert.True(thread.Join(120000), "the UI work did not finish");
+        if (error != null) throw new Exception("UI thread: " + error.Message, error);
+    }
+
+    /// <summary>Calls <paramref name="act"/> once, from inside the modal loop, when a form of type T is shown.</summary>
+    public static void WhenShown<T>(Action<T> act) where T : Form
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+            if (form == null) return;
+            timer.Stop();
+            act(form);
+        };
+        timer.Start();
+    }
+
+    /// <summary>Pumps messages and raises the host's Idle until the condition holds.</summary>
+    public static void WaitFor(Func<bool> condition, int milliseconds = 20000)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!condition())
+        {
+            Assert.True(clock.ElapsedMilliseconds < milliseconds, "timed out waiting");
+            Application.DoEvents();
+            Autodesk.AutoCAD.ApplicationServices.Core.Application.RaiseIdle();
+            Thread.Sleep(20);
+        }
+    }
+
+    public static readonly StringWriter Output = Capture();
+
+    static StringWriter Capture()
+    {
+        var writer = new StringWriter();
+        Console.SetOut(TextWriter.Synchronized(writer));
+        return writer;
+    }
+
+    public static string Since(int mark) => Output.ToString().Substring(mark);
+    public static int Mark => Output.ToString().Length;
+
+    public static string FreeUrl()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return "http://localhost:" + port + "/";
+    }
+
+    public static string TempDir()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "lorvenex-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    public static string BuildDir => AppDomain.CurrentDomain.BaseDirectory;
+}
+
+/// <summary>The licence and update server stand-ins, and the main assembly started as the loader starts it.</summary>
+static class Stack
+{
+    public static readonly string VersionFile = Path.Combine(Ui.TempDir(), "version.txt");
+    public static readonly string UpdateUrl = Ui.FreeUrl();
+
+    static Stack()
+    {
+        string licenseUrl = Ui.FreeUrl();
+        StubServers.StartLicenseServer(licenseUrl);
+        StubServers.StartUpdateServer(UpdateUrl, VersionFile);
+        Environment.SetEnvironmentVariable("LORVENEX_LICENSE_URL", licenseUrl);
+        Environment.SetEnvironmentVariable("LORVENEX_UPDATE_URL", UpdateUrl);
+        Ui.Run(() => LorveNex.Main.Entry.Start(Ui.BuildDir, "icad24", "1.0.0"));
+    }
+
+    public static void Ensure() { }
+}
