@@ -13,13 +13,25 @@ using Xunit;
 /// <summary>Runs WinForms work on an STA thread, answers modal dialogs, captures the command line.</summary>
 static class Ui
 {
+    static readonly System.Collections.Concurrent.BlockingCollection<Action> work = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+    /// <summary>All WinForms work runs on one STA thread, where the first control is made.</summary>
+    static readonly Thread thread = StartThread();
+
+    static Thread StartThread()
+    {
+        var t = new Thread(() => { foreach (var a in work.GetConsumingEnumerable()) a(); }) { IsBackground = true };
+        t.SetApartmentState(ApartmentState.STA);
+        t.Start();
+        return t;
+    }
+
     public static void Run(Action action)
     {
         Exception error = null;
-        var thread = new Thread(() => { try { action(); } catch (Exception e) { error = e; } });
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        Assert.True(thread.Join(120000), "the UI work did not finish");
+        var done = new ManualResetEventSlim();
+        work.Add(() => { try { action(); } catch (Exception e) { error = e; } finally { done.Set(); } });
+        Assert.True(done.Wait(120000), "the UI work did not finish");
         if (error != null) throw new Exception("UI thread: " + error.Message, error);
     }
 
@@ -38,12 +50,12 @@ static class Ui
     }
 
     /// <summary>Pumps messages and raises the host's Idle until the condition holds.</summary>
-    public static void WaitFor(Func<bool> condition, int milliseconds = 20000)
+    public static void WaitFor(Func<bool> condition, Func<string> state = null, int milliseconds = 20000)
     {
         var clock = Stopwatch.StartNew();
         while (!condition())
         {
-            Assert.True(clock.ElapsedMilliseconds < milliseconds, "timed out waiting");
+            Assert.True(clock.ElapsedMilliseconds < milliseconds, "timed out waiting: " + state?.Invoke());
             Application.DoEvents();
             Autodesk.AutoCAD.ApplicationServices.Core.Application.RaiseIdle();
             Thread.Sleep(20);

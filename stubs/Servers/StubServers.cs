@@ -47,6 +47,7 @@ public static class StubServers
                 try
                 {
                     var context = listener.GetContext();
+                    using (var request = new StreamReader(context.Request.InputStream)) request.ReadToEnd();
                     var (status, body) = answer(context.Request);
                     byte[] bytes = Encoding.UTF8.GetBytes(body);
                     context.Response.StatusCode = status;
