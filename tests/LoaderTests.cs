@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>The loader as the CAD hosts it: the host example in its own process.</summary>
 public class LoaderTests
 {
-    static string Host(string dataHome, string input)
+    static string Host(string dataHome, string input, int wait = 0)
     {
         var start = new ProcessStartInfo("mono", "\"" + Path.Combine(Ui.BuildDir, "CadHost.exe") + "\"")
         {
@@ -16,9 +16,12 @@ public class LoaderTests
         };
         start.EnvironmentVariables["XDG_DATA_HOME"] = dataHome;
         start.EnvironmentVariables["LORVENEX_LICENSE_URL"] = Ui.FreeUrl();
+        start.EnvironmentVariables["LORVENEX_UPDATE_URL"] = Stack.UpdateUrl;
         using (var process = Process.Start(start))
         {
             process.StandardInput.Write(input);
+            process.StandardInput.Flush();
+            System.Threading.Thread.Sleep(wait);
             process.StandardInput.Close();
             var error = process.StandardError.ReadToEndAsync();
             string output = process.StandardOutput.ReadToEnd();
@@ -53,5 +56,16 @@ public class LoaderTests
         Assert.Contains(StringTable.GetString621() + VersionLabel(9), Host(dataHome, "GEOHELP\n"));
         File.WriteAllText(Path.Combine(folder, "bad"), "");
         Assert.Contains(StringTable.GetString621() + VersionLabel(1), Host(dataHome, "GEOHELP\n"));
+    }
+
+    [Fact]
+    public void StartupUpdateCheckShowsItsBubbleAndLeavesANoticeForTheNextStart()
+    {
+        Stack.Ensure();
+        File.WriteAllText(Stack.VersionFile, "9.9.9");
+        string dataHome = Ui.TempDir();
+        string notice = "Version 9.9.9 is available; this is 1.0.0.0.";
+        Assert.Contains(StringTable.GetString644() + ": " + notice + StringTable.GetString647(), Host(dataHome, "GEOHELP\n", 10000));
+        Assert.Contains(StringTable.GetString421() + ": " + notice, Host(dataHome, "GEOHELP\n"));
     }
 }
