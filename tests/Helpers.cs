@@ -67,8 +67,19 @@ static class Ui
     static StringWriter Capture()
     {
         var writer = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(writer));
+        Console.SetOut(TextWriter.Synchronized(new Tee(Console.Out, writer)));
         return writer;
+    }
+
+    /// <summary>The runner shares this console, so what is captured is also passed on.</summary>
+    sealed class Tee : TextWriter
+    {
+        readonly TextWriter first, second;
+        public Tee(TextWriter first, TextWriter second) { this.first = first; this.second = second; }
+        public override System.Text.Encoding Encoding => first.Encoding;
+        public override void Write(char value) { first.Write(value); second.Write(value); }
+        public override void Write(string value) { first.Write(value); second.Write(value); }
+        public override void Flush() => first.Flush();
     }
 
     public static string Since(int mark) => Output.ToString().Substring(mark);
@@ -90,7 +101,7 @@ static class Ui
         return dir;
     }
 
-    public static string BuildDir => AppDomain.CurrentDomain.BaseDirectory;
+    public static string BuildDir => Path.GetDirectoryName(typeof(Ui).Assembly.Location);
 }
 
 /// <summary>The licence and update server stand-ins, and the main assembly started as the loader starts it.</summary>

@@ -87,4 +87,27 @@ public class ImportTests
         Assert.Equal("Σ1", TableParser.DecodeBytes(Encoding.UTF8.GetBytes("Σ1")));
         Assert.Equal("Σ1", TableParser.DecodeBytes(new byte[] { 0xD3, 0x31 }));
     }
+
+    [Fact]
+    public void CaptureClosesTheDrawnOutlineWhenItsCommandEnds()
+    {
+        var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("Capture.dwg");
+        var outline = new Polyline();
+        int mark = Ui.Mark;
+        Ui.Run(() =>
+        {
+            GeoPointImporter.StartCapture();
+            Assert.Equal(StringTable.LookupString55(), ((LayerTableRecord)doc.Database.TransactionManager.StartTransaction().GetObject(doc.Database.Clayer, OpenMode.ForRead)).Name);
+            foreach (var (x, y) in new[] { (0, 0), (5, 0), (5, 5), (0, 5), (0, 0) })
+                outline.AddVertexAt(outline.NumberOfVertices, new Autodesk.AutoCAD.Geometry.Point2d(x, y), 0, 0, 0);
+            using (var tr = doc.Database.TransactionManager.StartTransaction())
+                ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(doc.Database), OpenMode.ForWrite)).AppendEntity(outline);
+            doc.EndCommand(StringTable.GetString458(), false);
+            Ui.WaitFor(() => Ui.Since(mark).Contains(StringTable.GetString461()));
+        });
+        Assert.Contains("[command] " + StringTable.GetString457(), Ui.Since(mark));
+        Assert.True(outline.Closed);
+        Assert.Equal(4, outline.NumberOfVertices);
+        Assert.Equal("0", ((LayerTableRecord)doc.Database.TransactionManager.StartTransaction().GetObject(doc.Database.Clayer, OpenMode.ForRead)).Name);
+    }
 }
