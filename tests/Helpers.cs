@@ -122,3 +122,30 @@ static class Stack
 
     public static void Ensure() { }
 }
+
+/// <summary>Reads and adds to the stand-in's drawings as the code under test does.</summary>
+static class Drawing
+{
+    public static Autodesk.AutoCAD.ApplicationServices.Document New() =>
+        Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("Drawing" + Guid.NewGuid().ToString("N") + ".dwg");
+
+    public static System.Collections.Generic.List<Autodesk.AutoCAD.DatabaseServices.Entity> ModelSpace(Autodesk.AutoCAD.DatabaseServices.Database db)
+    {
+        using (var tr = db.TransactionManager.StartTransaction())
+            return ((Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)tr.GetObject(Autodesk.AutoCAD.DatabaseServices.SymbolUtilityServices.GetBlockModelSpaceId(db), Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead))
+                .Cast<Autodesk.AutoCAD.DatabaseServices.ObjectId>().Select(id => (Autodesk.AutoCAD.DatabaseServices.Entity)tr.GetObject(id, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead)).ToList();
+    }
+
+    public static void Append(Autodesk.AutoCAD.DatabaseServices.Database db, params Autodesk.AutoCAD.DatabaseServices.Entity[] entities)
+    {
+        using (var tr = db.TransactionManager.StartTransaction())
+        {
+            var space = (Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)tr.GetObject(Autodesk.AutoCAD.DatabaseServices.SymbolUtilityServices.GetBlockModelSpaceId(db), Autodesk.AutoCAD.DatabaseServices.OpenMode.ForWrite);
+            foreach (var e in entities) space.AppendEntity(e);
+            tr.Commit();
+        }
+    }
+
+    public static string CurrentLayer(Autodesk.AutoCAD.DatabaseServices.Database db) =>
+        ((Autodesk.AutoCAD.DatabaseServices.LayerTableRecord)db.TransactionManager.StartTransaction().GetObject(db.Clayer, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead)).Name;
+}

@@ -20,7 +20,7 @@ public class ImportTests
     {
         string file = Path.Combine(Ui.TempDir(), "points.txt");
         File.WriteAllText(file, "Point;Code;X;Y;H\nP1;TREE;100,5;200,25;35,1\nP2;;110;210;36\nP3;WALL;x;y\nP4;;120;220\n");
-        var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("Import.dwg");
+        var doc = Drawing.New();
         int listed = -1;
         DialogResult answer = DialogResult.None;
         // The file picker cannot open here: its filter is one of the hidden strings. The steps
@@ -42,17 +42,13 @@ public class ImportTests
         Assert.Equal(DialogResult.OK, answer);
         Assert.Equal(3, listed);
         Assert.Equal(1, parsed.SkippedRows);
-        using (var tr = doc.Database.TransactionManager.StartTransaction())
-        {
-            var entities = ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(doc.Database), OpenMode.ForRead))
-                .Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).ToList();
-            var points = entities.OfType<DBPoint>().ToList();
-            Assert.Equal(new[] { 100.5, 110, 120 }, points.Select(p => p.Position.X));
-            Assert.All(points, p => Assert.Equal(StringTable.GetString440(), p.Layer));
-            var labels = entities.OfType<MText>().Where(t => t.Layer == StringTable.GetString442()).Select(t => t.Contents).ToList();
-            Assert.Equal(new[] { "P1" + StringTable.LookupString263() + "TREE", "P2" + StringTable.LookupString54(), "P4" + StringTable.LookupString54() }, labels);
-            Assert.Equal(2, entities.OfType<MText>().Count(t => t.Layer == StringTable.GetString444()));
-        }
+        var entities = Drawing.ModelSpace(doc.Database);
+        var points = entities.OfType<DBPoint>().ToList();
+        Assert.Equal(new[] { 100.5, 110, 120 }, points.Select(p => p.Position.X));
+        Assert.All(points, p => Assert.Equal(StringTable.GetString440(), p.Layer));
+        var labels = entities.OfType<MText>().Where(t => t.Layer == StringTable.GetString442()).Select(t => t.Contents).ToList();
+        Assert.Equal(new[] { "P1" + StringTable.LookupString263() + "TREE", "P2" + StringTable.LookupString54(), "P4" + StringTable.LookupString54() }, labels);
+        Assert.Equal(2, entities.OfType<MText>().Count(t => t.Layer == StringTable.GetString444()));
     }
 
     [Fact]
@@ -91,23 +87,22 @@ public class ImportTests
     [Fact]
     public void CaptureClosesTheDrawnOutlineWhenItsCommandEnds()
     {
-        var doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("Capture.dwg");
+        var doc = Drawing.New();
         var outline = new Polyline();
         int mark = Ui.Mark;
         Ui.Run(() =>
         {
             GeoPointImporter.StartCapture();
-            Assert.Equal(StringTable.LookupString55(), ((LayerTableRecord)doc.Database.TransactionManager.StartTransaction().GetObject(doc.Database.Clayer, OpenMode.ForRead)).Name);
+            Assert.Equal(StringTable.LookupString55(), Drawing.CurrentLayer(doc.Database));
             foreach (var (x, y) in new[] { (0, 0), (5, 0), (5, 5), (0, 5), (0, 0) })
                 outline.AddVertexAt(outline.NumberOfVertices, new Autodesk.AutoCAD.Geometry.Point2d(x, y), 0, 0, 0);
-            using (var tr = doc.Database.TransactionManager.StartTransaction())
-                ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(doc.Database), OpenMode.ForWrite)).AppendEntity(outline);
+            Drawing.Append(doc.Database, outline);
             doc.EndCommand(StringTable.GetString458(), false);
             Ui.WaitFor(() => Ui.Since(mark).Contains(StringTable.GetString461()));
         });
         Assert.Contains("[command] " + StringTable.GetString457(), Ui.Since(mark));
         Assert.True(outline.Closed);
         Assert.Equal(4, outline.NumberOfVertices);
-        Assert.Equal("0", ((LayerTableRecord)doc.Database.TransactionManager.StartTransaction().GetObject(doc.Database.Clayer, OpenMode.ForRead)).Name);
+        Assert.Equal("0", Drawing.CurrentLayer(doc.Database));
     }
 }

@@ -18,16 +18,6 @@ public class MainTests
 {
     public MainTests() { Stack.Ensure(); }
 
-    static Autodesk.AutoCAD.ApplicationServices.Document NewDrawing() =>
-        Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.Add("Drawing" + Guid.NewGuid().ToString("N") + ".dwg");
-
-    static List<Entity> ModelSpace(Database db)
-    {
-        using (var tr = db.TransactionManager.StartTransaction())
-            return ((BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForRead))
-                .Cast<ObjectId>().Select(id => (Entity)tr.GetObject(id, OpenMode.ForRead)).ToList();
-    }
-
     [Fact]
     public void EveryAccessorReturnsTheGuidPlaceholderOfItsOwnSlot()
     {
@@ -127,7 +117,7 @@ public class MainTests
     [Fact]
     public void VersionPickerAppliesTheChosenLayerGroup()
     {
-        var doc = NewDrawing();
+        var doc = Drawing.New();
         Assert.False(CadExporter.HasBaseLayers());
         int mark = Ui.Mark;
         Ui.Run(() =>
@@ -137,26 +127,20 @@ public class MainTests
         });
         Assert.Contains(CadExporter.LayerGroups[0].Label + StringTable.LookupString77(), Ui.Since(mark));
         Assert.True(CadExporter.HasBaseLayers());
-        Assert.Equal(CadExporter.LayerGroups[0].Layers[0].Name, ((LayerTableRecord)doc.Database.TransactionManager.StartTransaction().GetObject(doc.Database.Clayer, OpenMode.ForRead)).Name);
+        Assert.Equal(CadExporter.LayerGroups[0].Layers[0].Name, Drawing.CurrentLayer(doc.Database));
     }
 
     [Fact]
     public void ExportedSelectionIsPostedAsFileBytesWithItsRequest()
     {
-        var doc = NewDrawing();
+        var doc = Drawing.New();
         CadExporter.ApplyLayerGroup(CadExporter.LayerGroups[0].Prompt);
         Assert.Null(CadExporter.ExportSelection(out string none));
         Assert.Equal(StringTable.LookupString45(), none);
 
-        using (var tr = doc.Database.TransactionManager.StartTransaction())
-        {
-            var space = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(doc.Database), OpenMode.ForWrite);
-            var square = new Polyline { Layer = StringTable.LookupString55() };
-            foreach (var (x, y) in new[] { (0, 0), (10, 0), (10, 10), (0, 10), (0, 0) }) square.AddVertexAt(square.NumberOfVertices, new Point2d(x, y), 0, 0, 0);
-            space.AppendEntity(square);
-            space.AppendEntity(new Polyline { Layer = "OTHER" });
-            tr.Commit();
-        }
+        var square = new Polyline { Layer = StringTable.LookupString55() };
+        foreach (var (x, y) in new[] { (0, 0), (10, 0), (10, 10), (0, 10), (0, 0) }) square.AddVertexAt(square.NumberOfVertices, new Point2d(x, y), 0, 0, 0);
+        Drawing.Append(doc.Database, square, new Polyline { Layer = "OTHER" });
         byte[] bytes = CadExporter.ExportSelection(out string message);
         string script = Encoding.UTF8.GetString(bytes);
         Assert.StartsWith(StringTable.LookupString42() + StringTable.LookupString60() + StringTable.LookupString55() + StringTable.LookupString61() + "4" + StringTable.LookupString62() + "1\n", script);
