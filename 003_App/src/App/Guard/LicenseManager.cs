@@ -52,13 +52,12 @@ namespace App.Guard
         {
             StoredKey stored = null;
             try { stored = JsonSerializer.Deserialize<StoredKey>(File.ReadAllText(StoreFile)); } catch { }
-            currentLicense = new LicenseInfo
-            {
-                LicenseKey = stored?.LicenseKey,
-                Email = stored?.Email,
-                StatusMessage = string.IsNullOrEmpty(stored?.LicenseKey) ? "No licence: sign in with your key." : "The licence has not been confirmed by the licence server.",
-            };
+            currentLicense = Inactive(stored?.LicenseKey, stored?.Email,
+                string.IsNullOrEmpty(stored?.LicenseKey) ? "No licence: sign in with your key." : "The licence has not been confirmed by the licence server.");
         }
+
+        private static LicenseInfo Inactive(string key, string email, string status) =>
+            new LicenseInfo { LicenseKey = key, Email = email, StatusMessage = status };
 
         private static void Store(string key, string email)
         {
@@ -125,7 +124,7 @@ namespace App.Guard
             if (!IsEmail(email)) return "Enter a valid e-mail address.";
             try { Store(key, email); } catch { }
             var (reply, error) = await PostAsync("activate", new { key, email, machine = Environment.MachineName });
-            if (error != null) { Set(new LicenseInfo { LicenseKey = key, Email = email, StatusMessage = error }); return error; }
+            if (error != null) { Set(Inactive(key, email, error)); return error; }
             Set(FromReply(reply.Value, key, email));
             return currentLicense.IsActive ? null : currentLicense.StatusMessage;
         }
@@ -134,7 +133,7 @@ namespace App.Guard
         {
             var (_, error) = await PostAsync("deactivate", new { key = currentLicense.LicenseKey, email = currentLicense.Email, machine = Environment.MachineName });
             if (error != null) return error;
-            Set(new LicenseInfo { LicenseKey = currentLicense.LicenseKey, Email = currentLicense.Email, StatusMessage = "The licence was deactivated on this computer." });
+            Set(Inactive(currentLicense.LicenseKey, currentLicense.Email, "The licence was deactivated on this computer."));
             return null;
         }
 
@@ -164,7 +163,7 @@ namespace App.Guard
             if (string.IsNullOrEmpty(currentLicense.LicenseKey)) return;
             var (reply, error) = await PostAsync("check", new { key = currentLicense.LicenseKey, email = currentLicense.Email, machine = Environment.MachineName });
             Set(error != null
-                ? new LicenseInfo { LicenseKey = currentLicense.LicenseKey, Email = currentLicense.Email, StatusMessage = error }
+                ? Inactive(currentLicense.LicenseKey, currentLicense.Email, error)
                 : FromReply(reply.Value, currentLicense.LicenseKey, currentLicense.Email));
         }
 
