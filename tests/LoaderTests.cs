@@ -59,6 +59,17 @@ public class LoaderTests
     }
 
     [Fact]
+    public void AStartSkippedAfterAnUnfinishedLoadIsNotLoadedAtShutdown()
+    {
+        string dataHome = Ui.TempDir();
+        string marker = Path.Combine(dataHome, "DRAVOTO-APP", "GeoCAD", "icad24", "starting");
+        Directory.CreateDirectory(Path.GetDirectoryName(marker));
+        File.WriteAllText(marker, "");
+        Assert.DoesNotContain(StringTable.GetString621(), Host(dataHome, ""));
+        Assert.False(File.Exists(marker));
+    }
+
+    [Fact]
     public void StartupUpdateCheckShowsItsBubbleAndLeavesANoticeForTheNextStart()
     {
         Stack.Ensure();

@@ -81,7 +81,7 @@ namespace LorveNex.Loader
 
         public void Terminate()
         {
-            try { Call("Stop"); } catch { }
+            try { if (Entry != null) Call("Stop"); } catch { }
         }
 
         private static string Here()

@@ -1,6 +1,6 @@
 // Host example standing in for the CAD program: it loads the plug-in, calls Initialize, raises
 // Idle, and runs each command name read from standard input through the plug-in's own
-// [CommandMethod]s, raising Idle after each one. Usage: CadHost.exe [LorveNex.Loader.dll]
+// [CommandMethod]s, raising Idle after each one; at the end of input it calls Terminate. Usage: CadHost.exe [LorveNex.Loader.dll]
 using System;
 using System.IO;
 using System.Linq;
@@ -16,8 +16,10 @@ static class CadHost
     {
         string plugin = Path.GetFullPath(args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LorveNex.Loader.dll"));
         Assembly assembly = Assembly.LoadFrom(plugin);
-        foreach (Type t in assembly.GetTypes().Where(t => typeof(IExtensionApplication).IsAssignableFrom(t) && !t.IsAbstract))
-            ((IExtensionApplication)Activator.CreateInstance(t)).Initialize();
+        var applications = assembly.GetTypes().Where(t => typeof(IExtensionApplication).IsAssignableFrom(t) && !t.IsAbstract)
+            .Select(t => (IExtensionApplication)Activator.CreateInstance(t)).ToList();
+        foreach (IExtensionApplication application in applications)
+            application.Initialize();
         Idle();
 
         var commands = assembly.GetTypes().SelectMany(t => t.GetMethods())
@@ -40,6 +42,8 @@ static class CadHost
             Idle();
         }
         Idle();
+        foreach (IExtensionApplication application in applications)
+            application.Terminate();
         return 0;
     }
 
