@@ -121,10 +121,15 @@ namespace App.Guard {
                 } catch (Exception gs) { LorveNex.Main.Entry.Log(gs, StringTable.GetString686()); }
             }
 
+            private System.Windows.Forms.Control resizeParent;
+            private EventHandler parentResize;
+
             private void OnParentChanged(object s0, EventArgs i) {
+                if (resizeParent is not null) resizeParent.Resize -= parentResize;
+                resizeParent = Parent;
                 if (Parent is not { } cd) return;
                 Size = cd.ClientSize;
-                cd.Resize += (s1, _) => {
+                cd.Resize += parentResize = (s1, _) => {
                     try { Size = cd.ClientSize; UpdateZoom(); } catch { }
                 };
             }

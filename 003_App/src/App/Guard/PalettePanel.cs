@@ -36,16 +36,24 @@ internal static class PalettePanel
 
 
 
+        private Control? resizeParent;
+        private EventHandler? parentResize;
+
         private void OnParentChanged(object? sender, EventArgs e)
         {
-            Control? parent = Parent;
+            if (resizeParent != null)
+            {
+                resizeParent.Resize -= parentResize;
+            }
+
+            Control? parent = resizeParent = Parent;
             if (parent == null)
             {
                 return;
             }
 
             Size = parent.ClientSize;
-            parent.Resize += delegate (object? s, EventArgs args)
+            parent.Resize += parentResize = delegate (object? s, EventArgs args)
             {
                 try { Size = parent.ClientSize; } catch { }
             };
@@ -582,7 +590,7 @@ internal static class PalettePanel
                     value = root.GetProperty(StringTable.GetString710());
                     File.WriteAllBytes(path, Convert.FromBase64String(value.GetString()!));
                     CadExporter.WriteToEditor(StringTable.GetString711() + path);
-                    try { Process.Start(new ProcessStartInfo(path) { UseShellExecute = true }); }
+                    try { Process.Start(new ProcessStartInfo("explorer.exe", "/select,\"" + path + "\"")); }
                     catch { }
                 }
                 else if (type == StringTable.GetString679())
@@ -614,16 +622,24 @@ internal static class PalettePanel
             }
         }
 
+        private Control? resizeParent;
+        private EventHandler? parentResize;
+
         private void OnParentChanged(object? sender, EventArgs e)
         {
-            Control? parent = Parent;
+            if (resizeParent != null)
+            {
+                resizeParent.Resize -= parentResize;
+            }
+
+            Control? parent = resizeParent = Parent;
             if (parent == null)
             {
                 return;
             }
 
             Size = parent.ClientSize;
-            parent.Resize += delegate (object? s, EventArgs args)
+            parent.Resize += parentResize = delegate (object? s, EventArgs args)
             {
                 try { Size = parent.ClientSize; FitZoom(); }
                 catch { }
