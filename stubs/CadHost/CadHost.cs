@@ -1,6 +1,7 @@
 // Host example standing in for the CAD program: it loads the plug-in, calls Initialize, raises
 // Idle, and runs each command name read from standard input through the plug-in's own
-// [CommandMethod]s, raising Idle after each one; at the end of input it calls Terminate. Usage: CadHost.exe [LorveNex.Loader.dll]
+// [CommandMethod]s, raising Idle after each one; at the end of input it calls Terminate.
+// Usage: CadHost.exe [LorveNex.Loader.dll]
 using System;
 using System.IO;
 using System.Linq;
