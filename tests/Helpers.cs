@@ -43,7 +43,7 @@ static class Ui
         {
             var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
             if (form == null) return;
-            timer.Stop();
+            timer.Dispose();
             act(form);
         };
         timer.Start();
