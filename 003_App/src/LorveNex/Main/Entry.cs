@@ -22,9 +22,9 @@ public static class Entry
         {
             // When the key occurs more than once, the last match wins. A null value becomes the
             // default.
-            foreach (var a in typeof(Entry).Assembly.GetCustomAttributes(typeof(AssemblyMetadataAttribute), false))
-                if (((AssemblyMetadataAttribute)a).Key == Localization.StringTable.LookupString255())
-                    VerDate = ((AssemblyMetadataAttribute)a).Value ?? Localization.StringTable.LookupString54();
+            foreach (AssemblyMetadataAttribute a in typeof(Entry).Assembly.GetCustomAttributes(typeof(AssemblyMetadataAttribute), false))
+                if (a.Key == Localization.StringTable.LookupString255())
+                    VerDate = a.Value ?? Localization.StringTable.LookupString54();
         }
         catch { }
 
@@ -33,14 +33,14 @@ public static class Entry
         try { PlatLabel = Localization.StringTable.LookupString256() + Convert.ToString(Autodesk.AutoCAD.ApplicationServices.Core.Application
             .GetSystemVariable(Localization.StringTable.LookupString257())).Split(' ')[0]; } catch { }
         try { global::App.Guard.LicenseManager.LoadLicense(); } catch { }
-        // Ui_ only enqueues, so everything passed to it before this point runs on the first Idle
-        // after Start returns.
+        // QueueForUi only enqueues, so everything passed to it before this point runs on the first
+        // Idle after Start returns.
         Autodesk.AutoCAD.ApplicationServices.Core.Application.Idle += OnIdle;
         // Creating the control and reading Handle forces its window handle onto this thread, so a
-        // later BeginInvoke from any thread runs Drain here. If that fails, disp stays null and
-        // queued work waits for the next Idle event.
-        try { disp = new Control(); var h = disp.Handle; } catch { disp = null; }
-        Ui_(() =>
+        // later BeginInvoke from any thread runs Drain here. If that fails, dispatcher stays null
+        // and queued work waits for the next Idle event.
+        try { dispatcher = new Control(); _ = dispatcher.Handle; } catch { dispatcher = null; }
+        QueueForUi(() =>
         {
             try { global::App.Guard.RibbonSetup.Initialize(); } catch { }
             try { global::App.Guard.KeyLocator.Initialize(); } catch { }
@@ -59,9 +59,9 @@ public static class Entry
 
         var pending = global::App.Guard.UpdateChecker.ReadPendingNotice();
         if (pending != null)
-            Ui_(() => global::App.Guard.RibbonSetup.ShowBubble(Localization.StringTable.GetString421(), pending));
+            QueueForUi(() => global::App.Guard.RibbonSetup.ShowBubble(Localization.StringTable.GetString421(), pending));
 
-        Ui_(() =>
+        QueueForUi(() =>
         {
             global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.GetString621() + VerLabel + Localization.StringTable.GetString642()
                 + (global::App.Guard.LicenseManager.currentLicense.IsActive ? Localization.StringTable.LookupString54() : Localization.StringTable.GetString643()));
@@ -76,13 +76,13 @@ public static class Entry
             await global::App.Guard.LicenseManager.RefreshAsync();
             var expiry = global::App.Guard.LicenseManager.WriteExpiryReminder();
             if (expiry != null) Entry.Later(() => global::App.Guard.RibbonSetup.ShowBubble(Localization.StringTable.GetString645(), expiry + Localization.StringTable.GetString646()));
-            var goSn = await global::App.Guard.UpdateChecker.CheckForUpdateAsync(false);
-            if (goSn != null) Entry.Later(() => global::App.Guard.RibbonSetup.ShowBubble(Localization.StringTable.GetString644(), goSn + Localization.StringTable.GetString647()));
+            var firstNotice = await global::App.Guard.UpdateChecker.CheckForUpdateAsync(false);
+            if (firstNotice != null) Entry.Later(() => global::App.Guard.RibbonSetup.ShowBubble(Localization.StringTable.GetString644(), firstNotice + Localization.StringTable.GetString647()));
             while (true)
             {
                 await System.Threading.Tasks.Task.Delay(TimeSpan.FromHours(3));
-                var sn = await global::App.Guard.UpdateChecker.CheckForUpdateAsync(false);
-                if (sn != null) Entry.Later(() => global::App.Guard.RibbonSetup.ShowBubble(Localization.StringTable.GetString644(), sn + Localization.StringTable.GetString647()));
+                var notice = await global::App.Guard.UpdateChecker.CheckForUpdateAsync(false);
+                if (notice != null) Entry.Later(() => global::App.Guard.RibbonSetup.ShowBubble(Localization.StringTable.GetString644(), notice + Localization.StringTable.GetString647()));
             }
         });
     }
@@ -92,7 +92,7 @@ public static class Entry
     }
 
     // ---- main-thread dispatch ---------------------------------------------
-    private static void Ui_(Action a) { ui.Enqueue(a); }
+    private static void QueueForUi(Action a) { ui.Enqueue(a); }
 
     /// <summary>
     /// This can be called from any thread, because the queue is concurrent. Without a live handle,
@@ -101,7 +101,7 @@ public static class Entry
     internal static void Later(Action a)
     {
         ui.Enqueue(a);
-        try { if (disp != null && disp.IsHandleCreated) disp.BeginInvoke(Drain); } catch { }
+        try { if (dispatcher != null && dispatcher.IsHandleCreated) dispatcher.BeginInvoke(Drain); } catch { }
     }
 
     private static void Drain()
@@ -160,10 +160,10 @@ public static class Entry
     internal static string PlatLabel = Localization.StringTable.LookupString328();
     static readonly System.Collections.Concurrent.ConcurrentQueue<Action> ui =
         new System.Collections.Concurrent.ConcurrentQueue<Action>();
-    static Control disp;
+    static Control dispatcher;
 
     /// <summary>
-    /// These are titles for the task commands that Cmd routes to Task_.
+    /// These are titles for the task commands that Cmd routes to RunTask.
     /// </summary>
     static readonly System.Collections.Generic.Dictionary<string, string> TaskTitle =
         new System.Collections.Generic.Dictionary<string, string>
@@ -178,7 +178,7 @@ public static class Entry
     /// If the palette is open and shown, the task is handed to it without exporting, unless
     /// forcePick is set.
     /// </summary>
-    static void Task_(string task, string work, bool forcePick = false)
+    static void RunTask(string task, string work, bool forcePick = false)
     {
         if (NeedLic()) return;
         if (!forcePick && global::App.Guard.PalettePanel.IsOpen && global::App.Guard.PalettePanel.IsPaletteShown)
@@ -188,7 +188,7 @@ public static class Entry
             // casing, because the dictionary comparer is case-sensitive, and the task itself is
             // the title when no entry matches.
             global::App.Guard.PalettePanel.PostMessage(new TaskRequest<string, string, string, string>(Localization.StringTable.LookupString271(), task.ToLowerInvariant(), work,
-                TaskTitle.TryGetValue(task, out var tt) ? tt : task));
+                TaskTitle.TryGetValue(task, out var title) ? title : task));
             return;
         }
         // Without base layers nothing is exported. A work value applies its layer group and stops,
@@ -197,24 +197,24 @@ public static class Entry
         {
             if (work != null)
             {
-                var r = global::App.Guard.CadExporter.ApplyLayerGroup(work);
-                if (r != null)
-                    global::App.Guard.CadExporter.WriteToEditor(r);
+                var result = global::App.Guard.CadExporter.ApplyLayerGroup(work);
+                if (result != null)
+                    global::App.Guard.CadExporter.WriteToEditor(result);
                 global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.LookupString272());
                 return;
             }
-            var hwb = global::App.Guard.VersionPickerForm.ShowVersionPicker(Localization.StringTable.LookupString273());
-            if (hwb != null)
-                global::App.Guard.CadExporter.WriteToEditor(hwb);
+            var picked = global::App.Guard.VersionPickerForm.ShowVersionPicker(Localization.StringTable.LookupString273());
+            if (picked != null)
+                global::App.Guard.CadExporter.WriteToEditor(picked);
             return;
         }
-        var bytes = global::App.Guard.CadExporter.ExportSelection(out var srcName);
+        var bytes = global::App.Guard.CadExporter.ExportSelection(out var message);
         // The exporter's message is shown even when the export failed.
-        if (srcName != null) global::App.Guard.CadExporter.WriteToEditor(srcName);
+        if (message != null) global::App.Guard.CadExporter.WriteToEditor(message);
         if (bytes == null) return;
         global::App.Guard.PalettePanel.ShowPalette();
         global::App.Guard.PalettePanel.PostMessage(new TaskRequest<string, string, string, string>(Localization.StringTable.LookupString274(), task.ToLowerInvariant(), work,
-            TaskTitle.TryGetValue(task, out var tn) ? tn : task));
+            TaskTitle.TryGetValue(task, out var exportTitle) ? exportTitle : task));
         // The file is named after the drawing with its extension replaced, or after a fallback
         // name when no document is open.
         global::App.Guard.PalettePanel.PostFileData(System.IO.Path.GetFileNameWithoutExtension(global::App.Guard.CadExporter.Doc?.Name ?? Localization.StringTable.LookupString275()) + Localization.StringTable.LookupString105(), bytes);
@@ -222,7 +222,7 @@ public static class Entry
 
     /// <summary>SHA-512 over a drawing file: the open drawing when it qualifies,
     /// otherwise a converted sibling or a file picked by the user.</summary>
-    static void Hash_()
+    static void HashDrawing()
     {
         if (NeedLic()) return;
         // The file is chosen from the open drawing, then a converted sibling, then a file picker.
@@ -269,7 +269,7 @@ public static class Entry
 				if (System.IO.File.Exists(target)) path = target;
                 }
             }
-            catch (Exception eex) { global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.LookupString282() + (eex.InnerException ?? eex).Message + Localization.StringTable.LookupString283()); }
+            catch (Exception ex) { global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.LookupString282() + (ex.InnerException ?? ex).Message + Localization.StringTable.LookupString283()); }
         if (path == null)
         {
             var dlg = new OpenFileDialog { Title = Localization.StringTable.LookupString284(), Filter = Localization.StringTable.LookupString285(), CheckFileExists = true };
@@ -318,9 +318,9 @@ public static class Entry
             || c == Localization.StringTable.LookupString307() || c == Localization.StringTable.LookupString309()
             || c == Localization.StringTable.LookupString312())
         {
-            // These commands arrive without a work value, so Task_ decides between the palette
+            // These commands arrive without a work value, so RunTask decides between the palette
             // handoff and export.
-            Task_(c, null);
+            RunTask(c, null);
         }
         else if (c == Localization.StringTable.LookupString295())
         {
@@ -352,8 +352,8 @@ public static class Entry
             // comes back through Later.
             _ = System.Threading.Tasks.Task.Run(async () =>
             {
-                var streamSn = await global::App.Guard.UpdateChecker.CheckForUpdateAsync(true);
-                if (streamSn != null) Entry.Later(() => global::App.Guard.RibbonSetup.ShowBubble(Localization.StringTable.GetString644(), streamSn));
+                var notice = await global::App.Guard.UpdateChecker.CheckForUpdateAsync(true);
+                if (notice != null) Entry.Later(() => global::App.Guard.RibbonSetup.ShowBubble(Localization.StringTable.GetString644(), notice));
             });
         }
         else if (c == Localization.StringTable.LookupString300())
@@ -363,47 +363,47 @@ public static class Entry
         else if (c == Localization.StringTable.LookupString301())
         {
             if (NeedLic()) return;
-            var ipr = global::App.Guard.GeoPointImporter.ImportPointsFromFile();
-            if (ipr.Item2 != null) global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.LookupString268() + ipr.Item2);
+            var imported = global::App.Guard.GeoPointImporter.ImportPointsFromFile();
+            if (imported.message != null) global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.LookupString268() + imported.message);
             // Nothing is posted when no points were imported and there was no error.
-            if (ipr.Item1 <= 0 && ipr.Item2 == null) return;
+            if (imported.count <= 0 && imported.message == null) return;
             global::App.Guard.PalettePanel.ShowPalette();
-            global::App.Guard.PalettePanel.PostMessage(new CountMessage<string, bool, int, string>(Localization.StringTable.LookupString317(), ipr.Item1 > 0, ipr.Item1, ipr.Item2));
+            global::App.Guard.PalettePanel.PostMessage(new CountMessage<string, bool, int, string>(Localization.StringTable.LookupString317(), imported.count > 0, imported.count, imported.message));
         }
         else if (c == Localization.StringTable.LookupString303())
         {
             if (NeedLic()) return;
             if (!global::App.Guard.CadExporter.HasBaseLayers())
             {
-                var hwb = global::App.Guard.VersionPickerForm.ShowVersionPicker(Localization.StringTable.LookupString314());
-                if (hwb != null) global::App.Guard.CadExporter.WriteToEditor(hwb);
+                var picked = global::App.Guard.VersionPickerForm.ShowVersionPicker(Localization.StringTable.LookupString314());
+                if (picked != null) global::App.Guard.CadExporter.WriteToEditor(picked);
                 return;
             }
-            var bytes = global::App.Guard.CadExporter.ExportSelection(out var srcName);
-            if (srcName != null) global::App.Guard.CadExporter.WriteToEditor(srcName);
+            var bytes = global::App.Guard.CadExporter.ExportSelection(out var message);
+            if (message != null) global::App.Guard.CadExporter.WriteToEditor(message);
             if (bytes == null) return;
             global::App.Guard.PalettePanel.PostFileData(System.IO.Path.GetFileNameWithoutExtension(global::App.Guard.CadExporter.Doc?.Name ?? Localization.StringTable.LookupString275()) + Localization.StringTable.LookupString105(), bytes);
         }
         else if (c == Localization.StringTable.LookupString304())
         {
-            Hash_();
+            HashDrawing();
         }
         else if (c == Localization.StringTable.LookupString305())
         {
             // This branch returns silently when unlicensed, with no sign-in prompt, unlike the
             // NeedLic branches.
             if (!global::App.Guard.LicenseManager.currentLicense.IsActive) return;
-            var rpp = global::App.Guard.CadExporter.ExportSelection(out var rpn);
-            if (rpp != null)
+            var bytes = global::App.Guard.CadExporter.ExportSelection(out var message);
+            if (bytes != null)
             {
-                global::App.Guard.PalettePanel.PostFileData(System.IO.Path.GetFileNameWithoutExtension(global::App.Guard.CadExporter.Doc?.Name ?? Localization.StringTable.LookupString275()) + Localization.StringTable.LookupString105(), rpp);
-                if (rpn != null) global::App.Guard.CadExporter.WriteToEditor(rpn);
+                global::App.Guard.PalettePanel.PostFileData(System.IO.Path.GetFileNameWithoutExtension(global::App.Guard.CadExporter.Doc?.Name ?? Localization.StringTable.LookupString275()) + Localization.StringTable.LookupString105(), bytes);
+                if (message != null) global::App.Guard.CadExporter.WriteToEditor(message);
             }
             else
             {
                 // A failed export with no message from the exporter falls back to a fixed reason.
                 // That reason goes to the editor, the palette and the licence log.
-                var why = rpn ?? Localization.StringTable.LookupString318();
+                var why = message ?? Localization.StringTable.LookupString318();
                 global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.LookupString268() + why);
                 global::App.Guard.PalettePanel.PostMessage(new PathMessage<string, string>(Localization.StringTable.LookupString319(), why));
                 global::App.Guard.LicenseManager.SendLog(Localization.StringTable.LookupString320(), why);
@@ -415,8 +415,8 @@ public static class Entry
         }
         else if (c == Localization.StringTable.LookupString270())
         {
-            using (var rf = new global::App.Guard.LoginForm())
-                Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(rf);
+            using (var form = new global::App.Guard.LoginForm())
+                Autodesk.AutoCAD.ApplicationServices.Application.ShowModalDialog(form);
         }
         else if (c == Localization.StringTable.LookupString310())
         {
@@ -428,14 +428,14 @@ public static class Entry
             global::App.Guard.GeoPointImporter.StartCapture();
         }
         else if (c.StartsWith(Localization.StringTable.LookupString321()))
-            Task_(Localization.StringTable.LookupString309(), c.Substring(4).ToLowerInvariant());
+            RunTask(Localization.StringTable.LookupString309(), c.Substring(4).ToLowerInvariant());
         else if (c.StartsWith(Localization.StringTable.LookupString322()))
         {
             // The format is prefix:task:work. For example, "x:abc:Def" gives task "abc" and work
             // "def". A missing task defaults, and an empty work becomes null. forcePick skips the
             // palette handoff.
-            var q = c.Split(':');
-            Task_(q.Length > 1 ? q[1] : Localization.StringTable.LookupString293(), q.Length > 2 && q[2].Length > 0 ? q[2].ToLowerInvariant() : null, forcePick: true);
+            var parts = c.Split(':');
+            RunTask(parts.Length > 1 ? parts[1] : Localization.StringTable.LookupString293(), parts.Length > 2 && parts[2].Length > 0 ? parts[2].ToLowerInvariant() : null, forcePick: true);
         }
         else
             global::App.Guard.CadExporter.WriteToEditor(Localization.StringTable.LookupString323() + c + Localization.StringTable.LookupString324());
