@@ -35,20 +35,20 @@ namespace App.Guard {
             if (ps.Dock == Autodesk.AutoCAD.Windows.DockSides.None) ps.Size = new(980, 860);
             // On a later Show with the page already loaded, the drawing is sent again. On the
             // first load, the page's ready message triggers it instead.
-            if (panel is not null && panel.PageReady) SubscribeDocumentEvents();
+            if (panel is not null && panel.PageReady) SendDrawing();
         }
 
         internal static void PostMessage(object payload) => panel?.Send(payload);
 
-        internal static void SubscribeDocumentEvents() => PalettePanel.InvokeOnUi(StringTable.GetString418(), static () => {
+        internal static void SendDrawing() => PalettePanel.InvokeOnUi(StringTable.GetString418(), static () => {
             var doc = CadExporter.Doc;
             if (doc is null) { PostMessage(new { type = StringTable.LookupString319(), text = StringTable.GetString687() }); return; }
-            byte[] dwg = CadExporter.ExportDxfBytes(out string err);
-            if (dwg is null) { CadExporter.WriteToEditor(StringTable.GetString688() + err); PostMessage(new { type = StringTable.LookupString319(), text = err }); return; }
+            byte[] dxf = CadExporter.ExportDxfBytes(out string err);
+            if (dxf is null) { CadExporter.WriteToEditor(StringTable.GetString688() + err); PostMessage(new { type = StringTable.LookupString319(), text = err }); return; }
             string name = Path.GetFileNameWithoutExtension(doc.Name ?? StringTable.LookupString275()) + StringTable.LookupString105();
             // The size shown is whole KiB by integer division, so 1536 bytes shows as 1.
-            CadExporter.WriteToEditor(StringTable.GetString689() + (dwg.Length / 1024) + StringTable.GetString690());
-            PostMessage(new { type = StringTable.GetString423(), name, dwg = Convert.ToBase64String(dwg) });
+            CadExporter.WriteToEditor(StringTable.GetString689() + (dxf.Length / 1024) + StringTable.GetString690());
+            PostMessage(new { type = StringTable.GetString423(), name, dwg = Convert.ToBase64String(dxf) });
         });
 
         private sealed class WebViewPanel : UserControl {
@@ -89,57 +89,57 @@ namespace App.Guard {
                 else pending.Add(json);
             }
 
-            private void OnWebMessageReceived(object s, CoreWebView2WebMessageReceivedEventArgs e) {
+            private void OnWebMessageReceived(object sender, CoreWebView2WebMessageReceivedEventArgs e) {
                 try {
-                    using JsonDocument m = JsonDocument.Parse(e.WebMessageAsJson);
-                    JsonElement r = m.RootElement;
+                    using JsonDocument document = JsonDocument.Parse(e.WebMessageAsJson);
+                    JsonElement root = document.RootElement;
                     // A message without a type field falls back to a default and matches no branch
                     // unless that default is one of the handled types.
-                    string t = r.TryGetProperty(StringTable.GetString673(), out var y) ? y.GetString() : StringTable.LookupString54();
-                    if (t == StringTable.GetString674() || t == StringTable.GetString675()) {
-                        SubscribeDocumentEvents();
-                    } else if (t == StringTable.GetString676()) {
-                        OpenExternal(r.GetProperty(StringTable.GetString680()).GetString());
-                    } else if (t == StringTable.GetString677()) {
+                    string type = root.TryGetProperty(StringTable.GetString673(), out var typeElement) ? typeElement.GetString() : StringTable.LookupString54();
+                    if (type == StringTable.GetString674() || type == StringTable.GetString675()) {
+                        SendDrawing();
+                    } else if (type == StringTable.GetString676()) {
+                        OpenExternal(root.GetProperty(StringTable.GetString680()).GetString());
+                    } else if (type == StringTable.GetString677()) {
                         PalettePanel.InvokeOnUi(StringTable.GetString681(), static () => LorveNex.Main.Entry.Cmd(StringTable.LookupString296()));
-                    } else if (t == StringTable.GetString678()) {
+                    } else if (type == StringTable.GetString678()) {
                         PalettePanel.InvokeOnUi(StringTable.GetString682(), static () => LorveNex.Main.Entry.Cmd(StringTable.LookupString297()));
-                    } else if (t == StringTable.GetString679()) {
-                        string documentName = r.GetProperty(StringTable.GetString423()).GetString();
-                        string layerName = r.TryGetProperty(StringTable.GetString683(), out var kd) ? kd.GetString() : StringTable.GetString415();
+                    } else if (type == StringTable.GetString679()) {
+                        string dxfText = root.GetProperty(StringTable.GetString423()).GetString();
+                        string sourceName = root.TryGetProperty(StringTable.GetString683(), out var nameElement) ? nameElement.GetString() : StringTable.GetString415();
                         // Only a JSON true counts. A missing field, false, or the string "true"
                         // all give false.
-                        bool isSelectionOnly = r.TryGetProperty(StringTable.GetString684(), out var df) && df.ValueKind == JsonValueKind.True;
+                        bool sideBySide = root.TryGetProperty(StringTable.GetString684(), out var sideElement) && sideElement.ValueKind == JsonValueKind.True;
                         // The values are read on this thread and captured, so the UI callback no
                         // longer touches the parsed document after it has been disposed.
                         PalettePanel.InvokeOnUi(StringTable.GetString685(), () => {
-                            string msg = CadExporter.ImportDxfText(documentName, layerName, false, isSelectionOnly);
+                            string msg = CadExporter.ImportDxfText(dxfText, sourceName, false, sideBySide);
                             CadExporter.WriteToEditor(msg);
                             Send(new { type = StringTable.LookupString313(), text = msg, pending = CadExporter.HasPending });
                         });
                     }
-                } catch (Exception gs) { LorveNex.Main.Entry.Log(gs, StringTable.GetString686()); }
+                } catch (Exception ex) { LorveNex.Main.Entry.Log(ex, StringTable.GetString686()); }
             }
 
             private System.Windows.Forms.Control resizeParent;
             private EventHandler parentResize;
 
-            private void OnParentChanged(object s0, EventArgs i) {
+            private void OnParentChanged(object sender, EventArgs e) {
                 if (resizeParent is not null) resizeParent.Resize -= parentResize;
                 resizeParent = Parent;
-                if (Parent is not { } cd) return;
-                Size = cd.ClientSize;
-                cd.Resize += parentResize = (s1, _) => {
-                    try { Size = cd.ClientSize; UpdateZoom(); } catch { }
+                if (Parent is not { } parent) return;
+                Size = parent.ClientSize;
+                parent.Resize += parentResize = (_, _) => {
+                    try { Size = parent.ClientSize; UpdateZoom(); } catch { }
                 };
             }
 
             /// <summary>
             /// Any failure here stays inside the panel and is shown in the status label.
             /// </summary>
-            private async void OnLoad(object s, EventArgs i) {
+            private async void OnLoad(object sender, EventArgs e) {
                 try {
-                    string solo = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), StringTable.LookupString242(), StringTable.GetText751(), StringTable.GetString420());
+                    string dataDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), StringTable.LookupString242(), StringTable.GetText751(), StringTable.GetString420());
                     string pluginDir = Path.GetDirectoryName(typeof(PaletteHost).Assembly.Location)!;
 
                     // The first candidate subfolder holding the loader DLL wins, and the loop
@@ -151,7 +151,7 @@ namespace App.Guard {
                     // This runs before the environment is created, so the cleared variables are
                     // not picked up by it.
                     SecurityGuard.ClearSuspiciousVariables();
-                    CoreWebView2Environment env = await CoreWebView2Environment.CreateAsync(null, solo);
+                    CoreWebView2Environment env = await CoreWebView2Environment.CreateAsync(null, dataDir);
                     // The browser control is added only after the environment exists; until then
                     // the status label fills the panel.
                     Controls.Add(webView);
@@ -185,16 +185,16 @@ namespace App.Guard {
                     PalettePanel.HookNavigation(webView.CoreWebView2, StringTable.GetText758(), StringTable.GetText759(), () => pageUrl);
                     webView.Source = new Uri(pageUrl);
                     statusLabel.Visible = false;
-                } catch (Exception gs) { statusLabel.Text = StringTable.GetText763() + gs.Message + StringTable.LookupString254(); }
+                } catch (Exception ex) { statusLabel.Text = StringTable.GetText763() + ex.Message + StringTable.LookupString254(); }
             }
 
-            private void OnNavigationCompleted(object s0, CoreWebView2NavigationCompletedEventArgs i) {
+            private void OnNavigationCompleted(object sender, CoreWebView2NavigationCompletedEventArgs e) {
                 PageReady = true;
                 UpdateZoom();
                 // PageReady is set before the replay, so any Send from here on posts directly;
                 // queued messages go out in the order they were queued, and clearing the list
                 // keeps a later navigation from sending them twice.
-                foreach (string m in pending) webView.CoreWebView2.PostWebMessageAsJson(m);
+                foreach (string json in pending) webView.CoreWebView2.PostWebMessageAsJson(json);
                 pending.Clear();
             }
         }

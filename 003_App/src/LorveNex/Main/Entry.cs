@@ -358,7 +358,7 @@ public static class Entry
         }
         else if (c == Localization.StringTable.LookupString300())
         {
-            global::App.Guard.PaletteHost.Show(); global::App.Guard.PaletteHost.SubscribeDocumentEvents();
+            global::App.Guard.PaletteHost.Show(); global::App.Guard.PaletteHost.SendDrawing();
         }
         else if (c == Localization.StringTable.LookupString301())
         {
