@@ -60,7 +60,7 @@ namespace App.Guard
             catch { }
         }
 
-        public ExportOptionsDialog(string lang, TableParser.ParseResult preview, GeoPointImporter.ImportOptions settings)
+        public ExportOptionsDialog(string fileName, TableParser.ParseResult preview, GeoPointImporter.ImportOptions settings)
         {
             Text = StringTable.GetString466();
             Font = new System.Drawing.Font(StringTable.GetString405(), 11);
@@ -72,7 +72,7 @@ namespace App.Guard
             var layout = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1, Padding = new Padding(14), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
             Controls.Add(layout);
             Func<string, bool, Label> mkLabel = (text, bold) => new Label { Text = text, AutoSize = true, MaximumSize = new System.Drawing.Size(620, 0), Margin = new Padding(0, 2, 0, 6), Font = bold ? new System.Drawing.Font(Font, System.Drawing.FontStyle.Bold) : Font };
-            layout.Controls.Add(mkLabel(lang + StringTable.LookupString118() + preview.Records.Count + StringTable.GetString467(), true));
+            layout.Controls.Add(mkLabel(fileName + StringTable.LookupString118() + preview.Records.Count + StringTable.GetString467(), true));
             layout.Controls.Add(mkLabel(StringTable.GetString468() + preview.Header, false));
             var list = new ListView { View = System.Windows.Forms.View.Details, FullRowSelect = true, GridLines = true, HeaderStyle = ColumnHeaderStyle.Nonclickable, Width = 620, Height = 180, Margin = new Padding(0, 4, 0, 8) };
             foreach (string h in new[] { StringTable.GetString469(), StringTable.GetString470(), StringTable.GetString471(), StringTable.GetString472(), StringTable.GetString473() })

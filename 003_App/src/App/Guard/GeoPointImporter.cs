@@ -153,7 +153,7 @@ namespace App.Guard
             Document doc = CadExporter.Doc;
             Database db = doc.Database;
             // A zero or negative saved height falls back to 0.5.
-            double th = options.TextHeight > 0 ? options.TextHeight : 0.5;
+            double textHeight = options.TextHeight > 0 ? options.TextHeight : 0.5;
 
             using (doc.LockDocument())
             using (var txn = db.TransactionManager.StartTransaction())
@@ -177,13 +177,13 @@ namespace App.Guard
 
                     if (options.Names)
                     {
-                        // Offsets scale with th. With th 0.5 the name anchors at (x+0.3, y+0.25)
-                        // bottom-left, above right of the point.
+                        // Offsets scale with textHeight. With textHeight 0.5 the name anchors at
+                        // (x+0.3, y+0.25) bottom-left, above right of the point.
                         MText nameText = new MText
                         {
                             Contents = EscapeMText(record.Label + (string.IsNullOrEmpty(record.Tag) ? StringTable.LookupString54() : StringTable.LookupString263() + record.Tag)),
-                            TextHeight = th,
-                            Location = new Point3d(record.FirstValue + 0.6 * th, record.SecondValue + 0.5 * th, z),
+                            TextHeight = textHeight,
+                            Location = new Point3d(record.FirstValue + 0.6 * textHeight, record.SecondValue + 0.5 * textHeight, z),
                             Attachment = AttachmentPoint.BottomLeft,
                             Layer = StringTable.GetString442(),
                         };
@@ -196,8 +196,8 @@ namespace App.Guard
                         MText elevationText = new MText
                         {
                             Contents = (elevation >= 0 ? StringTable.GetString446() : StringTable.LookupString54()) + elevation.ToString(StringTable.GetString447(), Invariant),
-                            TextHeight = th * 0.8,
-                            Location = new Point3d(record.FirstValue + 0.6 * th, record.SecondValue - 0.4 * th, z),
+                            TextHeight = textHeight * 0.8,
+                            Location = new Point3d(record.FirstValue + 0.6 * textHeight, record.SecondValue - 0.4 * textHeight, z),
                             Attachment = AttachmentPoint.TopLeft,
                             Layer = StringTable.GetString444(),
                         };
@@ -214,12 +214,12 @@ namespace App.Guard
             try
             {
                 // Only a value of 0 or 1 is replaced, so any other style already chosen is kept.
-                // Size is 0.6×th rounded to 3 places, so th 0.5 gives 0.3.
+                // Size is 0.6×textHeight rounded to 3 places, so textHeight 0.5 gives 0.3.
                 int pdmode = Convert.ToInt32(Application.GetSystemVariable(StringTable.GetString448()));
                 if (pdmode == 0 || pdmode == 1)
                 {
                     Application.SetSystemVariable(StringTable.GetString448(), 34);
-                    Application.SetSystemVariable(StringTable.GetString449(), Math.Round(th * 0.6, 3));
+                    Application.SetSystemVariable(StringTable.GetString449(), Math.Round(textHeight * 0.6, 3));
                 }
             }
             catch { }
@@ -228,12 +228,12 @@ namespace App.Guard
             try
             {
                 // An empty record list makes Min throw, which the catch absorbs, so nothing is
-                // zoomed. Padding is the larger of 8% of the wider span and 5×th. A 200×100 spread
-                // with th 0.5 gets max(16, 2.5) = 16. A single point gets 2.5.
-                double min_x = points.Min(p => p.FirstValue), max_x = points.Max(p => p.FirstValue);
-                double min_y = points.Min(p => p.SecondValue), max_y = points.Max(p => p.SecondValue);
-                double pad = Math.Max(Math.Max(max_x - min_x, max_y - min_y) * 0.08, 5 * th);
-                CadExporter.ZoomToExtents(doc, new Extents3d(new Point3d(min_x - pad, min_y - pad, 0), new Point3d(max_x + pad, max_y + pad, 0)));
+                // zoomed. Padding is the larger of 8% of the wider span and 5×textHeight. A 200×100
+                // spread with textHeight 0.5 gets max(16, 2.5) = 16. A single point gets 2.5.
+                double minX = points.Min(p => p.FirstValue), maxX = points.Max(p => p.FirstValue);
+                double minY = points.Min(p => p.SecondValue), maxY = points.Max(p => p.SecondValue);
+                double pad = Math.Max(Math.Max(maxX - minX, maxY - minY) * 0.08, 5 * textHeight);
+                CadExporter.ZoomToExtents(doc, new Extents3d(new Point3d(minX - pad, minY - pad, 0), new Point3d(maxX + pad, maxY + pad, 0)));
                 try { doc.Editor.Regen(); } catch { }
             }
             catch { }
@@ -331,8 +331,8 @@ namespace App.Guard
                 // stays null and nothing is restored. The new value clears bit 16384 and sets bits
                 // 8 and 1.
                 previousSystemVariable = Application.GetSystemVariable(StringTable.GetString455());
-                int pd = Convert.ToInt32(previousSystemVariable);
-                Application.SetSystemVariable(StringTable.GetString455(), (pd & ~16384) | 8 | 1);
+                int value = Convert.ToInt32(previousSystemVariable);
+                Application.SetSystemVariable(StringTable.GetString455(), (value & ~16384) | 8 | 1);
             }
             catch { previousSystemVariable = null; }
             capturing = true;

@@ -120,17 +120,17 @@ sealed class LoginForm : Form
 
         _forgotKey.Click += async delegate
         {
-            string em = _email.Text.Trim();
+            string email = _email.Text.Trim();
             // Rejects a trimmed address with no '@' (index -1) or one that starts with '@' (index
             // 0).
-            if (em.IndexOf('@') < 1)
+            if (email.IndexOf('@') < 1)
             {
                 Notice(StringTable.GetString667(), true);
                 _email.Focus();
                 return;
             }
             BusyBegin(StringTable.GetString668());
-            string reply = await LicenseManager.LookupAsync(em);
+            string reply = await LicenseManager.LookupAsync(email);
             BusyEnd();
             // The lookup reply is always shown in the normal colour, whatever it says.
             Notice(reply, false);
@@ -138,18 +138,18 @@ sealed class LoginForm : Form
 
         _register.Click += async delegate
         {
-            string em, pw;
+            string email, password;
             // Email and password are copied out before the dialog is disposed, and before the
             // await.
             using (var dlg = new CredentialsDialog(_email.Text))
             {
                 if (dlg.ShowDialog(this) != DialogResult.OK)
                     return;
-                em = dlg.Email;
-                pw = dlg.Password;
+                email = dlg.Email;
+                password = dlg.Password;
             }
             BusyBegin(StringTable.GetString669());
-            string err = await LicenseManager.RegisterAsync(em, pw);
+            string err = await LicenseManager.RegisterAsync(email, password);
             BusyEnd();
             if (err != null) Notice(err, true);
             else
@@ -214,13 +214,13 @@ sealed class LoginForm : Form
 
 sealed class CredentialsDialog : Form
 {
-    readonly TextBox _em = new TextBox();
-    readonly TextBox _pw = new TextBox { UseSystemPasswordChar = true };
+    readonly TextBox _email = new TextBox();
+    readonly TextBox _password = new TextBox { UseSystemPasswordChar = true };
     /// <summary>
     /// The email is trimmed but the password is returned exactly as typed.
     /// </summary>
-    public string Email { get { return _em.Text.Trim(); } }
-    public string Password { get { return _pw.Text; } }
+    public string Email { get { return _email.Text.Trim(); } }
+    public string Password { get { return _password.Text; } }
 
     public CredentialsDialog(string email)
     {
@@ -233,13 +233,13 @@ sealed class CredentialsDialog : Form
         ShowInTaskbar = false;
 
         Controls.Add(new Label { Text = StringTable.GetString410(), Left = 16, Top = 14, Width = 400 });
-        _em.SetBounds(16, 40, 408, 30);
-        _em.Text = email ?? StringTable.LookupString54();
-        Controls.Add(_em);
+        _email.SetBounds(16, 40, 408, 30);
+        _email.Text = email ?? StringTable.LookupString54();
+        Controls.Add(_email);
 
         Controls.Add(new Label { Text = StringTable.GetString411(), Left = 16, Top = 80, Width = 400 });
-        _pw.SetBounds(16, 106, 408, 30);
-        Controls.Add(_pw);
+        _password.SetBounds(16, 106, 408, 30);
+        Controls.Add(_password);
 
         Controls.Add(new Label
         {
@@ -262,7 +262,7 @@ sealed class CredentialsDialog : Form
         {
             // Focus is set once the dialog is shown. It goes to the password when an email is
             // already filled in.
-            if (_em.Text.Length > 0) _pw.Focus(); else _em.Focus();
+            if (_email.Text.Length > 0) _password.Focus(); else _email.Focus();
         };
     }
 }

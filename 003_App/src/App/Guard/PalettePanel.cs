@@ -699,7 +699,7 @@ internal static class PalettePanel
 
                 FitZoom();
 
-                ux_NavigationCompleted();
+                HookNavigationCompleted();
 
                 string startUrl = StringTable.GetText764();
                 string webDir = Path.Combine(baseDir, StringTable.GetString419());
@@ -726,7 +726,7 @@ internal static class PalettePanel
             }
         }
 
-        private void ux_NavigationCompleted()
+        private void HookNavigationCompleted()
         {
             // Diagnostics: record whether the page committed.
             webView.CoreWebView2.NavigationCompleted += OnNavigationCompleted;
