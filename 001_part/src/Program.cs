@@ -18,17 +18,17 @@ internal static class PluginAssemblyPatcher
             if (args.Length < 2) { Console.WriteLine("χρήση: IcadPatch <plugin dir> <progeCAD dir>"); return 2; }
             // A quoted path ending in a backslash arrives with a trailing quote, e.g. "C:\x\"
             // gives C:\x", so both are trimmed.
-            var pd = args[0].TrimEnd('\\', '"');
-            var icad = args[1].TrimEnd('\\', '"');
+            var pluginDir = args[0].TrimEnd('\\', '"');
+            var cadDir = args[1].TrimEnd('\\', '"');
             var refs = new Dictionary<string, AssemblyName>(StringComparer.OrdinalIgnoreCase);
-            bool brics = File.Exists(Path.Combine(icad, "bricscad.exe"));
+            bool brics = File.Exists(Path.Combine(cadDir, "bricscad.exe"));
             if (brics)
             {
                 // BricsCAD: οι managed αναφορές του ονομάζονται απλά BrxMgd.dll / TD_Mgd.dll.
                 foreach (var n in new[] { "BrxMgd", "TD_Mgd" })
                 {
-                    var p = Path.Combine(icad, n + ".dll");
-                    if (!File.Exists(p)) { Console.WriteLine("Δεν βρέθηκε " + n + ".dll στο " + icad); return 3; }
+                    var p = Path.Combine(cadDir, n + ".dll");
+                    if (!File.Exists(p)) { Console.WriteLine("Δεν βρέθηκε " + n + ".dll στο " + cadDir); return 3; }
                     refs[n] = AssemblyName.GetAssemblyName(p);
                 }
             }
@@ -37,27 +37,27 @@ internal static class PluginAssemblyPatcher
                 // progeCAD: ονόματα με αριθμητικό επίθημα (IcMgd_<n>, IcCoreMgd_<n>, TD_Mgd_<n>).
                 foreach (var pre in new[] { "IcMgd_", "IcCoreMgd_", "TD_Mgd_" })
                 {
-                    var found = Directory.GetFiles(icad, pre + "*.dll").FirstOrDefault(x => {
+                    var found = Directory.GetFiles(cadDir, pre + "*.dll").FirstOrDefault(x => {
                         // The stem must have a digit right after the prefix, so IcMgd_ followed by
                         // a letter is not picked.
                         var stem = Path.GetFileNameWithoutExtension(x); return stem.Length > pre.Length && char.IsDigit(stem[pre.Length]); });
-                    if (found == null) { Console.WriteLine("Δεν βρέθηκε " + pre + "*.dll στο " + icad); return 3; }
+                    if (found == null) { Console.WriteLine("Δεν βρέθηκε " + pre + "*.dll στο " + cadDir); return 3; }
                     refs[pre] = AssemblyName.GetAssemblyName(found);
                 }
             }
-            int n2 = 0;
+            int patched = 0;
             foreach (var f in new[] { "LorveNex.Loader.dll", "LorveNex.Main.dll" })
             {
-                var p = Path.Combine(pd, f);
+                var p = Path.Combine(pluginDir, f);
                 // A missing plug-in file is skipped and does not count as an error.
                 if (!File.Exists(p)) continue;
                 // InMemory loads the whole file and releases it, so the original can be
                 // overwritten below while the module is still open.
-                var rp = new ReaderParameters { ReadWrite = false, InMemory = true };
-                using (var m = ModuleDefinition.ReadModule(p, rp))
+                var readerParameters = new ReaderParameters { ReadWrite = false, InMemory = true };
+                using (var module = ModuleDefinition.ReadModule(p, readerParameters))
                 {
-                    bool ch = false;
-                    foreach (var r in m.AssemblyReferences)
+                    bool changed = false;
+                    foreach (var r in module.AssemblyReferences)
                     {
                         foreach (var kv in refs)
                         {
@@ -75,19 +75,19 @@ internal static class PluginAssemblyPatcher
                                 // A library without a strong name gives a null token. The
                                 // reference then gets an empty token.
                                 r.PublicKeyToken = kv.Value.GetPublicKeyToken() ?? new byte[0];
-                                ch = true;
+                                changed = true;
                             }
                         }
                     }
-                    if (ch)
+                    if (changed)
                     {
-                        m.Write(p + ".new");
-                        n2++;
+                        module.Write(p + ".new");
+                        patched++;
                     }
                 }
                 if (File.Exists(p + ".new")) { File.Copy(p + ".new", p, true); File.Delete(p + ".new"); }
             }
-            Console.WriteLine(n2 == 0 ? (brics ? "Το plug-in ταιριάζει ήδη με αυτό το BricsCAD." : "Το plug-in ταιριάζει ήδη με αυτό το progeCAD.") : "Έγινε προσαρμογή (" + n2 + " αρχεία).");
+            Console.WriteLine(patched == 0 ? (brics ? "Το plug-in ταιριάζει ήδη με αυτό το BricsCAD." : "Το plug-in ταιριάζει ήδη με αυτό το progeCAD.") : "Έγινε προσαρμογή (" + patched + " αρχεία).");
             return 0;
         }
         catch (Exception ex) { Console.WriteLine("Σφάλμα: " + ex.Message); return 1; }
