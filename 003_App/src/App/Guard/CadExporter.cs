@@ -445,7 +445,7 @@ namespace App.Guard
         }
 
         /// <summary>Возвращает кол-во «контурных» слоёв сценария</summary>
-        internal static int GetLayerKind(string prompt)
+        internal static int GetContourLayerCount(string prompt)
         {
             // The result is how many leading layers of the group are reported as contour layers,
             // so each group must list those layers first.
@@ -516,7 +516,7 @@ namespace App.Guard
                 }
             }
 
-            int count = GetLayerKind(prompt);
+            int count = GetContourLayerCount(prompt);
             var names = new List<string>();
             for (int index = 0; index < count && index < group.Layers.Length; index++)
                 names.Add(group.Layers[index].Name);
@@ -1020,9 +1020,9 @@ namespace App.Guard
                             // shift = (1050, 100).
                             const double offsetMm = 10.0;
                             const double relWidth = 0.05;
-                            double dispX = Math.Max(offsetMm, relWidth * (existingExtents.MaxPoint.X - existingExtents.MinPoint.X));
+                            double gap = Math.Max(offsetMm, relWidth * (existingExtents.MaxPoint.X - existingExtents.MinPoint.X));
 
-                            double targetMinX = existingExtents.MaxPoint.X + dispX;
+                            double targetMinX = existingExtents.MaxPoint.X + gap;
                             double shiftX = targetMinX - newExtents.MinPoint.X;
                             double shiftY = existingExtents.MinPoint.Y - newExtents.MinPoint.Y;
 
